@@ -146,6 +146,7 @@ public class Controller : MonoBehaviour
         changeBackground();
         HideChildren(llplay);
         HideChildren(llend);
+        HideChildren(llpause);
         ShowChildren(llmenu);
 
         btnPlay.GetComponent<Animation>().Rewind();
