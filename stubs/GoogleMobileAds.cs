@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): there is no ad service here. An ad
-// loads a placeholder at once and says so; showing or hiding it is printed.
+// loads a placeholder at once and says so; showing or hiding it is printed. No ad is ever opened,
+// closed or left, and none fails to load.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -39,12 +40,6 @@ namespace GoogleMobileAds.Api
             UnityEngine.Debug.Log("Ad loaded: " + this);
             AdLoaded?.Invoke(this, EventArgs.Empty);
         }
-
-        protected void Open(string what)
-        {
-            UnityEngine.Debug.Log(what + ": " + this);
-            AdOpened?.Invoke(this, EventArgs.Empty);
-        }
     }
 
     public class BannerView : Ad
@@ -83,7 +78,7 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             loaded = false;
-            Open("Ad shown");
+            UnityEngine.Debug.Log("Ad shown: " + this);
         }
 
         public override string ToString() => "Interstitial " + adUnitId;
