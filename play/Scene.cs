@@ -1,6 +1,6 @@
 // The game's scene, as the engine's scene file would hold it: its objects with their components,
 // tags and places, and the prefabs. Every Image and SpriteRenderer starts with a placeholder sprite
-// of its object's name.
+// of its object's name; the shots' bodies have a mass of 10.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

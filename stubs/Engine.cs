@@ -278,25 +278,34 @@ namespace UnityEngine
         }
     }
 
+    // Kept in memory and written through to a file in the data folder.
     public static class PlayerPrefs
     {
+        static string loadedPath;
+        static Dictionary<string, int> prefs;
+
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
 
-        static Dictionary<string, int> Read()
+        static Dictionary<string, int> Prefs()
         {
-            if (!File.Exists(FilePath)) return new Dictionary<string, int>();
-            return File.ReadAllLines(FilePath).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]));
+            if (loadedPath != FilePath)
+            {
+                loadedPath = FilePath;
+                prefs = File.Exists(FilePath)
+                    ? File.ReadAllLines(FilePath).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]))
+                    : new Dictionary<string, int>();
+            }
+            return prefs;
         }
 
         public static int GetInt(string key, int defaultValue)
         {
-            return Read().GetValueOrDefault(key, defaultValue);
+            return Prefs().GetValueOrDefault(key, defaultValue);
         }
 
         public static void SetInt(string key, int value)
         {
-            Dictionary<string, int> prefs = Read();
-            prefs[key] = value;
+            Prefs()[key] = value;
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllLines(FilePath, prefs.Select(pair => pair.Key + "=" + pair.Value));
         }
