@@ -169,13 +169,14 @@ public class BirdTests : GameTest
     }
 
     [Fact]
-    public void ASplashSideShotKillsToo()
+    public void SplashSideShotsKillToo()
     {
         StartRound();
         PowerUp.splash = true;
         ShootBirdAt(4.3f * 0.1763f, 1);
         Assert.Equal(3, Tagged("builet").Length);
-        Assert.Equal(1, Controller.score);
+        ShootBirdAt(-4.3f * 0.1763f, 1);
+        Assert.Equal(2, Controller.score);
     }
 
     [Fact]
