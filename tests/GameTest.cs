@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
     {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Console.SetOut(output);
+        Controller.score = 0;
         started = Restart();
     }
 

@@ -239,8 +239,9 @@ public class PowerUpTests : GameTest
         while (!Run("wait 0.1").Contains("Sound sound: sound/item")) Assert.InRange(Time.time, 0, 20.1f);
         Assert.InRange(Time.time, 10, 20.1f);
         GameObject powerUp = Tagged("powerup").Single();
+        Run("wait 0.5");
         Assert.True(powerUp.transform.position.y > Controller.ground);
-        Run("wait 10");
+        Run("wait 9.7");
         Assert.True(powerUp == null);
     }
 
