@@ -29,10 +29,16 @@ namespace GoogleMobileAds.Api
 
     public abstract class Ad
     {
+        readonly string description;
         protected bool loaded;
 
         public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
+
+        protected Ad(string description)
+        {
+            this.description = description;
+        }
 
         public void LoadAd(AdRequest request)
         {
@@ -40,37 +46,27 @@ namespace GoogleMobileAds.Api
             UnityEngine.Debug.Log("Ad loaded: " + this);
             AdLoaded?.Invoke(this, EventArgs.Empty);
         }
+
+        public override string ToString() => description;
     }
 
     public class BannerView : Ad
     {
-        readonly string adUnitId;
-        readonly AdSize size;
-        readonly AdPosition position;
-
-        public BannerView(string adUnitId, AdSize size, AdPosition position)
+        public BannerView(string adUnitId, AdSize size, AdPosition position) : base(size + " " + adUnitId + " at " + position)
         {
-            this.adUnitId = adUnitId;
-            this.size = size;
-            this.position = position;
         }
 
         public void Hide()
         {
             UnityEngine.Debug.Log("Ad hidden: " + this);
         }
-
-        public override string ToString() => size + " " + adUnitId + " at " + position;
     }
 
     // An interstitial is shown once for each load.
     public class InterstitialAd : Ad
     {
-        readonly string adUnitId;
-
-        public InterstitialAd(string adUnitId)
+        public InterstitialAd(string adUnitId) : base("Interstitial " + adUnitId)
         {
-            this.adUnitId = adUnitId;
         }
 
         public bool IsLoaded() => loaded;
@@ -80,7 +76,5 @@ namespace GoogleMobileAds.Api
             loaded = false;
             UnityEngine.Debug.Log("Ad shown: " + this);
         }
-
-        public override string ToString() => "Interstitial " + adUnitId;
     }
 }
