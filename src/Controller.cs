@@ -576,7 +576,7 @@ public class Controller : MonoBehaviour
         string newPath = "/sdcard/birdshunt.jpg";
         if (System.IO.File.Exists(destinationPath))
         {
-            System.IO.File.Move(destinationPath, newPath);
+            System.IO.File.Copy(destinationPath, newPath, true);
         }
         // Builds an ACTION_SEND intent carrying a JPEG stream and starts it from Unity's current
         // activity.

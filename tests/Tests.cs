@@ -64,6 +64,11 @@ public class StartTests : GameTest
         Assert.Matches(@"Start activity: android.content.Intent \{ setAction\(\S*ACTION_SEND\), putExtra\(\S*EXTRA_STREAM, \S*parse\(file://(.*)/birdshunt.jpg\)\), setType\(image/jpeg\) \}", shared);
         Assert.Contains("file://" + Application.persistentDataPath + "/birdshunt.jpg", shared);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "birdshunt.jpg")));
+        // A later share keeps the shared file in the data folder, and its copy in external storage
+        // is replaced each time.
+        Directory.CreateDirectory("/sdcard");
+        Assert.Equal(2, Regex.Matches(Run("tap share", "tap share"), "Start activity").Count);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "birdshunt.jpg")));
     }
 
     [Fact]
