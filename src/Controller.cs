@@ -880,15 +880,19 @@ public class Controller : MonoBehaviour
             else return;
         }
         // With nothing stored, the low default lets any score be posted. A score is posted only if
-        // it is at least the highest one stored. The stored value is updated in the callback
-        // whether or not the report succeeded.
+        // it is at least the highest one stored. The stored value becomes the reported score in the
+        // callback, once the report succeeded.
         mHighestPostedScore = PlayerPrefs.GetInt("mHighestPostedScore", -1000000);
         if (Authenticated && score >= mHighestPostedScore)
         {
-            Social.ReportScore(score, leaderboardID, (bool success) =>
+            int reportedScore = score;
+            Social.ReportScore(reportedScore, leaderboardID, (bool success) =>
             {
-                mHighestPostedScore = score;
-                PlayerPrefs.SetInt("mHighestPostedScore", score);
+                if (success)
+                {
+                    mHighestPostedScore = reportedScore;
+                    PlayerPrefs.SetInt("mHighestPostedScore", reportedScore);
+                }
                 if (show) ShowLeaderboardUI();
             });
         }
