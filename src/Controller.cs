@@ -388,7 +388,7 @@ public class Controller : MonoBehaviour
     {
         // x is picked between 0.5 right of StartPlane and -0.5, then mirrored about x = 0 half the
         // time.
-        float x = Random.Range(start.transform.position.x + 0.5f, -(0.5f));
+        float x = Random.Range(start.transform.position.x + 0.5f, -0.5f);
         if (Random.Range(-1f, 1f) > 0) x = -x;
         var powerUp = Instantiate(PowerUpPref, new Vector2(x, ground), Quaternion.identity) as GameObject;
         // Random.Range with ints excludes the upper bound. Below level 4 only types 0–2 appear,
